@@ -1,0 +1,78 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Rotates the pedal wheel to follow the hand but only in one direction; when released it spins
+/// back to its rest angle.
+/// </summary>
+public class RotatePedal : MonoBehaviour {
+
+    public Image Wheel;
+    public RectTransform WheelHandle;
+    public float speed;
+    public GameObject SpeedIncreamentCollider;
+    public bool canRotate;
+    Vector3 dir;
+    float angle;
+    bool checkPoint;
+
+    [SerializeField]
+    float pangle = 90;
+    public Transform hand;
+    public void Start()
+    {
+    
+    }
+
+
+    private void OnDisable()
+    {
+     
+        Wheel.gameObject.SetActive(false);
+        SpeedIncreamentCollider.SetActive(false);
+    }
+
+   
+
+    private void OnEnable()
+    {
+     
+        Wheel.gameObject.SetActive(true);
+        SpeedIncreamentCollider.SetActive(true);
+    }
+
+
+   
+
+   
+
+    public void FixedUpdate()
+    {
+        if (canRotate)
+        {
+                //this piece of code rotates the wheel in the direction of the hand position and doesnt let it rotate in opposite direction or backwards
+                dir = hand.position;
+                float myangle = dir.x - Wheel.transform.position.x;
+                float oppsite = dir.y - Wheel.transform.position.y;
+
+                float angle = Mathf.Atan2(oppsite, myangle) * Mathf.Rad2Deg;
+                // Accepts the new angle only when it does not exceed the previous one, so the
+                // wheel moves clockwise only; the second clause lets it cross from just under 15
+                // degrees to above 345.
+                if ((angle + 360) % 360 - (pangle + 360) % 360 <= 0 || ((pangle + 360) % 360 < 15 && (angle + 360) % 360 > 345))
+                {
+                    // The wheel is drawn 20 degrees behind the hand angle.
+                    Quaternion rot = Quaternion.AngleAxis((angle - 20 + 360) % 360, Vector3.forward);
+
+                    Wheel.transform.rotation = rot;
+                    pangle = angle;
+                }
+        }
+        else if ((int)((Wheel.transform.eulerAngles.z + 360) % 360) != 90)
+        {
+           Wheel.transform.Rotate(0, 0, Time.deltaTime * speed);
+            pangle = (Wheel.transform.eulerAngles.z + 360) % 360;
+        }
+    }
+}
