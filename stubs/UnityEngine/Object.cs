@@ -43,7 +43,7 @@ namespace UnityEngine
             this.components.Add(transform);
             Engine.roots.Add(this);
             foreach (Type t in components)
-                if (t != typeof(RectTransform)) AddComponent(t);
+                if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
 
         public GameObject gameObject { get { return this; } }
@@ -84,6 +84,14 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c)) return c;
             return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+                if (c is T match) found.Add(match);
+            return found.ToArray();
         }
 
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
