@@ -3,6 +3,9 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Starts a scene as the game does and plays it with the host's typed commands.</summary>
 static class Play
@@ -18,6 +21,14 @@ static class Play
         SoundManager.SetVolumeSFX(1);
         saved?.Invoke();
         Program.Register();
+        SceneManager.LoadSceneAsync(scene);
+        Engine.Frame();
+        Engine.Frame();
+    }
+
+    /// <summary>Loads a scene again, as the game does, keeping what is saved.</summary>
+    public static void Reload(string scene)
+    {
         SceneManager.LoadSceneAsync(scene);
         Engine.Frame();
         Engine.Frame();
@@ -45,6 +56,8 @@ static class Play
     public static bool Shown(string name) { return GameObject.Find(name) != null; }
 
     public static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+
+    public static float Y(string name) { return GameObject.Find(name).transform.localPosition.y; }
 
     public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 }
