@@ -382,7 +382,7 @@ public static class Scenes
         Fill(lap);
         for (int i = 0; i < 4; i++)
         {
-            eliminationDetection checkpoint = Trigger("Checkpoint" + (i + 1), spline, 0.2f * (i + 1)).AddComponent<eliminationDetection>();
+            eliminationDetection checkpoint = Trigger("Checkpoint" + (i + 1), spline, new[] { 0.4f, 0.6f, 0.8f, 0.9f }[i]).AddComponent<eliminationDetection>();
             checkpoint.TotalCyclesAtThisPoint = 5 - i;
             checkpoint.lapsystem = lap;
         }

@@ -59,7 +59,7 @@ public class AIAnimator : MonoBehaviour {
 
 		if (PlayerPrefs.GetString ("mode") == "Tournament") {
 			isTournament = true;
-			round = PlayerPrefs.GetInt ("round") + 1;
+			round = PlayerPrefs.GetInt ("round" + PlayerPrefs.GetInt ("tournament")) + 1;
 			if(round % 2 == 0){
 			}
 			// Tournament rivals start disabled, so FixedUpdate does nothing until another script

@@ -111,7 +111,7 @@ public class LapSystem : MonoBehaviour
 			{
 				lose = true;
 
-				Debug.Log("round is ======" + PlayerPrefs.GetInt("round") + "  and the counter is ====" + Knockout_Cycle.Counter);
+				Debug.Log("round is ======" + PlayerPrefs.GetInt("round" + PlayerPrefs.GetInt("tournament")) + "  and the counter is ====" + Knockout_Cycle.Counter);
 
 			}else if(lose == false)
 			{

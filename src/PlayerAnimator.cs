@@ -99,7 +99,7 @@ public class PlayerAnimator : MonoBehaviour
             minimap.maxValue = maxValueForMinimap;
             minimap.value = 0;
             isTournament = true;
-            round = PlayerPrefs.GetInt("round") + 1;
+            round = PlayerPrefs.GetInt("round" + PlayerPrefs.GetInt("tournament")) + 1;
             // In tournament mode this component disables itself, so nothing moves until another
             // object enables it again.
             enabled = false;

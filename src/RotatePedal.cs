@@ -49,6 +49,9 @@ public class RotatePedal : MonoBehaviour {
 
     public void FixedUpdate()
     {
+        // The wheel follows a finger while one is down.
+        canRotate = Input.touchCount > 0;
+        if (canRotate) hand.position = Input.GetTouch(0).position;
         if (canRotate)
         {
                 //this piece of code rotates the wheel in the direction of the hand position and doesnt let it rotate in opposite direction or backwards
@@ -66,6 +69,8 @@ public class RotatePedal : MonoBehaviour {
                     Quaternion rot = Quaternion.AngleAxis((angle - 20 + 360) % 360, Vector3.forward);
 
                     Wheel.transform.rotation = rot;
+                    // A wheel turned on to a new angle pedals the rider.
+                    if (angle != pangle) FindObjectOfType<PlayerAnimator>().rotating = true;
                     pangle = angle;
                 }
         }

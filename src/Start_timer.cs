@@ -191,7 +191,7 @@ public class Start_timer : MonoBehaviour
                         }
                     }
                     PlayerCycle.GetComponent<PlayerAnimator>().enabled = true;
-                    if (PlayerPrefs.GetInt("round" + PlayerPrefs.GetInt("tournamnet")) == 4)
+                    if (PlayerPrefs.GetInt("round" + PlayerPrefs.GetInt("tournament")) == 4)
                     {
                         cycles[4].GetComponent<AIAnimator>().enabled = true;
                         PlayerCycle.GetComponent<PlayerAnimator>().enabled = true;

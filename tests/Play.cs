@@ -15,8 +15,8 @@ static class Play
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
-        RateUs_Script.counterRate = 0;
         PlayerSelection_Script.BIKEIndex = 0;
+        RateUs_Script.counterRate = 0;
         SoundManager.SetVolumeMusic(1);
         SoundManager.SetVolumeSFX(1);
         saved?.Invoke();
@@ -25,6 +25,43 @@ static class Play
         Engine.Frame();
         Engine.Frame();
     }
+
+    /// <summary>The race scene with the saved values a menu run leaves; first-race instructions already seen.</summary>
+    public static void Race(string mode, int tournament = 0, int round = 0, Action saved = null)
+    {
+        Open("GamePlay", () =>
+        {
+            PlayerPrefs.SetString("mode", mode);
+            PlayerPrefs.SetInt("tournament", tournament);
+            PlayerPrefs.SetInt("round" + tournament, round);
+            PlayerPrefs.SetInt("GO" + (PlayerSelection_Script.BIKEIndex + 1), 1);
+            PlayerPrefs.SetInt("tournamenttutorail", 1);
+            PlayerPrefs.SetInt("eliminationtutorail", 1);
+            PlayerPrefs.SetInt("uitutorial", 1);
+            saved?.Invoke();
+        });
+    }
+
+    /// <summary>Taps the tap button about three times a second; returns what was printed.</summary>
+    public static string Tap(float seconds)
+    {
+        string printed = "";
+        for (float t = 0; t < seconds; t += 0.3f) printed += Type("click Tap", "wait 0.3");
+        return printed;
+    }
+
+    /// <summary>Runs frames until the condition holds or the seconds run out.</summary>
+    public static bool Until(Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds * 60; i++)
+        {
+            if (condition()) return true;
+            Engine.Frame();
+        }
+        return condition();
+    }
+
+    public static PlayerAnimator Player { get { return UnityEngine.Object.FindObjectOfType<PlayerAnimator>(); } }
 
     /// <summary>Loads a scene again, as the game does, keeping what is saved.</summary>
     public static void Reload(string scene)
