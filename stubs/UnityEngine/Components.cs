@@ -97,9 +97,9 @@ namespace UnityEngine
         public HeaderAttribute(string header) { this.header = header; }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Once = 1, Clamp = 1, Loop = 2, PingPong = 4 }
 
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, P = 112 }
+    public enum KeyCode { Escape = 27, P = 112 }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

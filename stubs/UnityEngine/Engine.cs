@@ -208,8 +208,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name) != null; }
-
         /// <summary>Calls the named method of a script if it has one; an exception is logged, as in Unity.</summary>
         internal static object Send(MonoBehaviour mb, string name, object arg = null)
         {

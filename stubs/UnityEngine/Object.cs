@@ -24,8 +24,6 @@ namespace UnityEngine
                         if (c is T found) return found;
             return null;
         }
-
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
