@@ -87,8 +87,10 @@ public static class Program
         return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
     }
 
+    /// <summary>Presses a button on the screen. A frame runs first: a panel is drawn before it can be pressed.</summary>
     static void Click(string name)
     {
+        Engine.Frame();
         Button button = Engine.Objects().Where(go => go.name == name && go.activeInHierarchy)
             .Select(go => go.GetComponent<Button>()).FirstOrDefault(b => b != null);
         if (button == null)
@@ -108,6 +110,7 @@ public static class Program
 
     static void Call(string objectName, string methodName, string argument)
     {
+        Engine.Frame();
         GameObject target = GameObject.Find(objectName);
         if (target == null)
         {

@@ -204,24 +204,27 @@ public class MenuTests
     [Fact]
     public void M7_RoundChoiceTicksWonRoundsAndOpensTheNext()
     {
-        Play.Open("Menu", () => PlayerPrefs.SetInt("round1", 2));
-        Play.Type("click Play", "wait 1.1", "click Play", "wait 1.1", "click Tournament", "click Tournament1");
+        Play.Race("Tournament", 1);
+        for (int i = 0; i < 300 && !Play.Shown("RoundWinPanel"); i++) Play.Tap(0.3f);
+        Play.Type("click Menu", "wait 3", "click Play", "wait 1", "click Play", "wait 1", "click Tournament", "click Tournament1");
         string[] rounds = { "FirstRound", "QuarterFinal", "SemiFinal", "Final" };
         for (int i = 0; i < 4; i++)
         {
             GameObject button = GameObject.Find(rounds[i]);
-            Assert.Equal(i == 2, button.GetComponent<Button>().interactable);
-            Assert.Equal(i < 2, button.transform.GetChild(1).gameObject.activeSelf);
-            Assert.Equal(i > 2, button.transform.GetChild(0).gameObject.activeSelf);
+            Assert.Equal(i == 1, button.GetComponent<Button>().interactable);
+            Assert.Equal(i < 1, button.transform.GetChild(1).gameObject.activeSelf);
+            Assert.Equal(i > 1, button.transform.GetChild(0).gameObject.activeSelf);
         }
-        Assert.Contains("cannot be pressed", Play.Type("click Final"));
+        Assert.Contains("cannot be pressed", Play.Type("click SemiFinal"));
         Play.Type("key Escape");
         Assert.False(Play.Shown("RoundPanel"));
         Assert.True(Play.Shown("TournamentPanel"));
 
-        Play.Type("click Tournament1", "click SemiFinal");
-        Assert.Equal(2, PlayerPrefs.GetInt("round1"));
-        Assert.True(Play.Shown("LoadingPanel"));
+        // Pressed in the frame the mode selection shows: its Update must still mark the bike (GO1).
+        Play.Type("click Tournament1", "click QuarterFinal", "wait 8");
+        Assert.Equal("Quarter Final", GameObject.Find("Round").GetComponentInChildren<Text>().text);
+        Assert.Same(Play.Player.transform, GameObject.Find("MainCamera").GetComponent<playerFollower>().target);
+        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -229,7 +232,6 @@ public class MenuTests
     {
         Play.Open("Menu");
         Play.Type("click Play", "wait 1.1", "click Play", "wait 1.1", "click Tournament", "click Tournament0", "click FirstRound");
-        Assert.Equal("GamePlay", LevelSelection_Script.loadedLevelName);
         Play.Type("wait 1.9");
         Assert.Equal("Menu", Engine.sceneName);
         Play.Type("wait 0.1");

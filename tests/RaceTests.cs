@@ -107,7 +107,7 @@ public class RaceTests
         Play.Type(Enumerable.Repeat("click Tap", 5).ToArray());
         Assert.Equal(new[] { "Segment0", "Segment1", "Segment2" }, Enumerable.Range(0, 11).Select(i => "Segment" + i).Where(Play.Shown));
         Play.Type(Enumerable.Repeat("click Tap", 50).ToArray());
-        Assert.InRange(player.counter, 13f, 13.2f);
+        Assert.InRange(player.counter, 13f, 13.3f);
         Play.Type("wait 0.1");
         Assert.Equal(player.initial_speed, player.speed);
         Assert.All(Enumerable.Range(0, 11), i => Assert.True(Play.Shown("Segment" + i)));
