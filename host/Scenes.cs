@@ -109,7 +109,7 @@ public static class Scenes
         level.SelectMode = modes;
         level.selectionbikes = showroom;
         level.eliminationUnlockedPanel = unlocked;
-        Label("Text", unlockNotice.transform, "Win the India Cup to unlock the quick race.");
+        Label("Text", unlockNotice.transform, "Win the Britoon Tournamet to unlock the quick race.");
         Press("CloseNotice", unlockNotice.transform, Close(unlockNotice));
         Label("Text", unlocked.transform, "Quick race unlocked!");
         Press("Ok", unlocked.transform, Close(unlocked));

@@ -51,9 +51,9 @@ public class RotatePedal : MonoBehaviour {
     {
         // The wheel follows a finger while one is down.
         canRotate = Input.touchCount > 0;
-        if (canRotate) hand.position = Input.GetTouch(0).position;
         if (canRotate)
         {
+                hand.position = Input.GetTouch(0).position;
                 //this piece of code rotates the wheel in the direction of the hand position and doesnt let it rotate in opposite direction or backwards
                 dir = hand.position;
                 float myangle = dir.x - Wheel.transform.position.x;

@@ -133,7 +133,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_QuickRaceStaysLockedUntilTheFirstCupIsWon()
+    public void M5_QuickRaceStaysLockedUntilTheBritoonTournametIsWon()
     {
         Play.Open("Menu");
         Play.Type("click Play", "wait 1.1", "click Play", "wait 1.1");

@@ -61,18 +61,10 @@ namespace SplineUtilities
 {
     public static class SplineUtils
     {
-        /// <summary>Once and Clamp clamp, Loop repeats, PingPong bounces.</summary>
+        /// <summary>Once, the only mode the riders use, keeps the value between start and end.</summary>
         public static float WrapValue(float v, float start, float end, WrapMode wrapMode)
         {
-            switch (wrapMode)
-            {
-                case WrapMode.Loop:
-                    return start + Mathf.Repeat(v - start, end - start);
-                case WrapMode.PingPong:
-                    return start + Mathf.PingPong(v - start, end - start);
-                default:
-                    return Mathf.Clamp(v, start, end);
-            }
+            return Mathf.Clamp(v, start, end);
         }
     }
 }

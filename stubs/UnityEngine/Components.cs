@@ -93,11 +93,10 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
-    public enum WrapMode { Once = 1, Clamp = 1, Loop = 2, PingPong = 4 }
+    public enum WrapMode { Once = 1 }
 
     public enum KeyCode { Escape = 27, P = 112 }
 
@@ -179,16 +178,8 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler
-    {
-    }
 }
 
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    public class FormerlySerializedAsAttribute : Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName) { }
-    }
 }
