@@ -21,10 +21,7 @@ public class buyPopUP : MonoBehaviour
             case "Yes":
                 PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - BIKECost);
                 PlayerPrefs.SetInt("isBIKE" + PlayerSelection_Script.BIKEIndex + "Purchased", 1);
-                gameObject.SetActive(false);
-                dogSelection.SetActive(true);
-                selectionbikes.SetActive(true);
-                break;
+                goto case "No";
             case "No":
                 gameObject.SetActive(false);
                 dogSelection.SetActive(true);

@@ -205,7 +205,7 @@ public class MenuTests
     public void M7_RoundChoiceTicksWonRoundsAndOpensTheNext()
     {
         Play.Race("Tournament", 1);
-        for (int i = 0; i < 300 && !Play.Shown("RoundWinPanel"); i++) Play.Tap(0.3f);
+        Play.TapUntil("RoundWinPanel");
         Play.Type("click Menu", "wait 3", "click Play", "wait 1", "click Play", "wait 1", "click Tournament", "click Tournament1");
         string[] rounds = { "FirstRound", "QuarterFinal", "SemiFinal", "Final" };
         for (int i = 0; i < 4; i++)

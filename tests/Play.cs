@@ -50,6 +50,15 @@ static class Play
         return printed;
     }
 
+    /// <summary>Taps until the panel shows; returns what was printed.</summary>
+    public static string TapUntil(string panel, float seconds = 90)
+    {
+        string printed = "";
+        for (float t = 0; t < seconds && !Shown(panel); t += 0.3f) printed += Tap(0.3f);
+        Assert.True(Shown(panel), panel + " did not open");
+        return printed;
+    }
+
     /// <summary>Runs frames until the condition holds or the seconds run out.</summary>
     public static bool Until(Func<bool> condition, float seconds)
     {

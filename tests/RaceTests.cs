@@ -15,15 +15,6 @@ public class RaceTests
 
     static string RoundLabel() { return GameObject.Find("Round").GetComponentInChildren<Text>().text; }
 
-    /// <summary>Taps until the panel shows; returns what was printed.</summary>
-    static string TapUntil(string panel, float seconds = 90)
-    {
-        string printed = "";
-        for (float t = 0; t < seconds && !Play.Shown(panel); t += 0.3f) printed += Play.Tap(0.3f);
-        Assert.True(Play.Shown(panel), panel + " did not open");
-        return printed;
-    }
-
     [Fact]
     public void R1_SetUpFollowsModeTournamentRoundAndBike()
     {
@@ -240,7 +231,7 @@ public class RaceTests
     {
         Play.Race("Tournament", 0, 0);
         Play.Type("wait 3.6");
-        Assert.Contains("Sound: winClip", TapUntil("RoundWinPanel"));
+        Assert.Contains("Sound: winClip", Play.TapUntil("RoundWinPanel"));
         Assert.Equal("You", Play.Text("Name0"));
         Assert.Matches(@"^0 : \d\d$", Play.Text("Time0"));
         Assert.Equal(1, PlayerPrefs.GetInt("round0"));
@@ -254,7 +245,7 @@ public class RaceTests
             PlayerPrefs.SetInt("TotalCoins", 100);
         });
         Play.Type("wait 3.6");
-        TapUntil("TournamentWinPanel");
+        Play.TapUntil("TournamentWinPanel");
         Assert.Equal("2000", Play.Text("Prize"));
         Assert.Equal("2000", Play.Text("MissionBonus"));
         Assert.Equal(100 + 2000 + 2000, PlayerPrefs.GetInt("TotalCoins"));
@@ -263,7 +254,7 @@ public class RaceTests
 
         Play.Race("Tournament", 0, 2);
         Assert.Contains("round is ======2", Play.Type("wait 60"));
-        Assert.Contains("Sound: booClip", TapUntil("TournamentLosePanel"));
+        Assert.Contains("Sound: booClip", Play.TapUntil("TournamentLosePanel"));
         Assert.Equal(0, PlayerPrefs.GetInt("round0"));
         Assert.False(Play.Shown("RoundWinPanel"));
     }
@@ -289,7 +280,7 @@ public class RaceTests
 
         Play.Race("QuickRace");
         Play.Type("wait 40");
-        TapUntil("EliminationLosePanel");
+        Play.TapUntil("EliminationLosePanel");
         Assert.Equal("You'are eliminated try your luck next time!", Play.Get<LapSystem>("FinishGate").elimminate_text.text);
 
         Play.Race("QuickRace");
