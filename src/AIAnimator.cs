@@ -140,7 +140,7 @@ public class AIAnimator : MonoBehaviour {
 			speed = limit + limit * 0.2f;
 		}
 		
-		passedTime += Time.smoothDeltaTime * speed * 0.8f;
+		passedTime += Time.deltaTime * speed * 0.8f;
 
 		if(isTournament)
 			minimap.value = passedTime;

@@ -58,8 +58,9 @@ public class EasyGesture : MonoBehaviour
             return;
 
         // tapCount rises on each quick repeat tap. The report is put off 0.4 s and restarted on
-        // each change, so a double tap gives one event with 2, not 1 then 2.
-        if (taps != Input.GetTouch(0).tapCount)
+        // each change, so a double tap gives one event with 2, not 1 then 2. Only a touch that
+        // begins is counted, so a finger held down is reported once.
+        if (Input.GetTouch(0).phase == TouchPhase.Began && taps != Input.GetTouch(0).tapCount)
         {
             if (IsInvoking("OnTap"))
                 CancelInvoke("OnTap");

@@ -401,7 +401,9 @@ public class GuiController : MonoBehaviour
                 Time.timeScale = 0;
             }
         }
-        if (btnName == "Restart")
+        // The panels' own Restart and Menu steps below take a press made on them, so these run
+        // only while neither panel is showing.
+        if (btnName == "Restart" && !GameObject.Find("GameOverPanel") && !GameObject.Find("PausePanel"))
         {
             // The in-memory value is the fallback in case the key was never saved.
             musicVolume = PlayerPrefs.GetFloat("musicvolume", musicVolume);
@@ -417,7 +419,8 @@ public class GuiController : MonoBehaviour
             AdsController.instance.ShowInterstitial();
             loadingPanel.SetActive(true);
         }
-        if (GameObject.Find("GameOverPanel"))
+        // The pause panel is drawn over the game-over panel, so a press while it shows is its own.
+        if (GameObject.Find("GameOverPanel") && !GameObject.Find("PausePanel"))
         {
             if (btnName == "Restart")
             {
@@ -522,7 +525,7 @@ public class GuiController : MonoBehaviour
         }
         // Unlike the pause-menu Menu, this path leaves timeScale unchanged, so a game frozen at 0
         // stays frozen while loading.
-        if (btnName == "Menu")
+        if (btnName == "Menu" && !GameObject.Find("GameOverPanel") && !GameObject.Find("PausePanel"))
         {
             musicVolume = PlayerPrefs.GetFloat("musicvolume", musicVolume);
             sfxVolume = PlayerPrefs.GetFloat("sfxvolume", sfxVolume);

@@ -418,6 +418,7 @@ public class LapSystem : MonoBehaviour
 			if (b.gameObject.activeInHierarchy)//checking the player reached finish gate only finished players
 			{
 				playernames[countFinished].gameObject.SetActive(true);
+				raceoverTime[countFinished].gameObject.SetActive(true);
 				playernames[countFinished].text = b.transform.name;
 				if(((int)timersForTournament%60)<10)
 				{

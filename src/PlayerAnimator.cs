@@ -159,7 +159,7 @@ public class PlayerAnimator : MonoBehaviour
 
         // Progress along the spline is passedTime in the 0 to 1 range; at speed 0.05 and a 0.02 s
         // step it advances by 0.0008 per step.
-        passedTime += Time.smoothDeltaTime * ((speed * 0.8f));
+        passedTime += Time.deltaTime * ((speed * 0.8f));
 
         // The three audience cues fire once each, at 21%, 38.1% and 62.1% of the track; the flags
         // make sure a single step sets only the next unset one.

@@ -78,23 +78,23 @@ public class PlayerAnimator1 : MonoBehaviour
         if (rotating == true)
         {
             SpeedBool = true;
-            // While pedalling, progress also adds speedAdded; Example.speedSwap is added here
-            // inside the rate, but in the other branch it is added per step outside it.
-            passedTime += Time.smoothDeltaTime * ((speed + speedAdded) + Example.speedSwap);
+            // While pedalling, progress also adds speedAdded; Example.speedSwap is part of the
+            // rate in both branches.
+            passedTime += Time.deltaTime * ((speed + speedAdded) + Example.speedSwap);
             rotating = false;
         }
         else
         {
             SpeedBool = false;
-            passedTime += Time.smoothDeltaTime * (speed) + Example.speedSwap;
+            passedTime += Time.deltaTime * (speed + Example.speedSwap);
         }
-        // timeGame climbs at twice the frame time while pedalling and falls the same way when
+        // timeGame climbs at twice the step time while pedalling and falls the same way when
         // idle, and speedAdded steps from 0.002 up to 0.0042 across its 0 to 1 range.
         if (SpeedBool)
         {
             if (timeGame <= 5)
             {
-                timeGame += Time.smoothDeltaTime * 2f;
+                timeGame += Time.deltaTime * 2f;
 
                 if (timeGame <= 0.1f)
                 {
@@ -124,7 +124,7 @@ public class PlayerAnimator1 : MonoBehaviour
             // applies.
             if (timeGame >= 0)
             {
-                timeGame -= Time.smoothDeltaTime * 2;
+                timeGame -= Time.deltaTime * 2;
 
             }
 
@@ -156,15 +156,15 @@ public class PlayerAnimator1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (rotating)
+        if (SpeedBool)
         {
-            // The counter rises at 13 per second while pedalling, stops adding past 5, and drains
-            // at 1 per second when idle.
+            // The counter rises at 13 per second of frame time after each physics step that
+            // pedalled, stops adding past 5, and drains at 1 per second when idle.
             if (counter <= 5f)
             {
                 counter += 13f * Time.deltaTime;
             }
-            rotating = false;
+            SpeedBool = false;
         }
         else
         {

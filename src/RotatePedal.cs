@@ -76,7 +76,8 @@ public class RotatePedal : MonoBehaviour {
         }
         else if ((int)((Wheel.transform.eulerAngles.z + 360) % 360) != 90)
         {
-           Wheel.transform.Rotate(0, 0, Time.deltaTime * speed);
+           // The last step stops halfway into the rest degree, so a fast wheel cannot skip it.
+           Wheel.transform.Rotate(0, 0, Mathf.Min(Time.deltaTime * speed, Mathf.Repeat(90.5f - Wheel.transform.eulerAngles.z, 360)));
             pangle = (Wheel.transform.eulerAngles.z + 360) % 360;
         }
     }

@@ -28,9 +28,10 @@ public class TouchButtonlogic : MonoBehaviour {
                 {
                     speed = 0;
                 }
-                // Each frame ends with 4 at 0.7 or below, 6 up to 1, 8 up to 2 and 12 up to 3.
-                // Above 3, speed keeps its last value. Holding from 0 reaches 3 after 1.5 s.
-                if (timeGame <= 0.7f)
+                // Each frame ends with 0 at 0.5 or below, 4 up to 0.7, 6 up to 1, 8 up to 2 and
+                // 12 up to 3. Above 3, speed keeps its last value. Holding from 0 reaches 3 after
+                // 1.5 s.
+                else if (timeGame <= 0.7f)
                 {
                     speed = 4;
                 }
@@ -58,7 +59,7 @@ public class TouchButtonlogic : MonoBehaviour {
                 {
                     speed = 0;
                 }
-                if (timeGame <= 0.7f)
+                else if (timeGame <= 0.7f)
                 {
                     speed = 4;
                 }

@@ -107,7 +107,7 @@ public class tournamentHolder : MonoBehaviour
 		if (t.localPosition.x == 0f)
 		{
 			t.DOLocalMoveX(-150f, 0.3f);
-			t.GetComponent<Image>().DOFade(200f, 0.3f);
+			t.GetComponent<Image>().DOFade(200f / 255f, 0.3f);
 			t.DOScale(0.35f, 0.3f);
 			t.SetSiblingIndex(4);
 			return;
@@ -115,7 +115,7 @@ public class tournamentHolder : MonoBehaviour
 		if (t.localPosition.x == -150f)
 		{
 			t.DOLocalMoveX(-90f, 0.3f);
-			t.GetComponent<Image>().DOFade(150f, 0.3f);
+			t.GetComponent<Image>().DOFade(150f / 255f, 0.3f);
 			t.DOScale(0.3f, 0.3f);
 			t.SetSiblingIndex(3);
 			return;
@@ -130,7 +130,7 @@ public class tournamentHolder : MonoBehaviour
 		if (t.localPosition.x == 90f)
 		{
 			t.DOLocalMoveX(150f, 0.3f);
-			t.GetComponent<Image>().DOFade(200f, 0.3f);
+			t.GetComponent<Image>().DOFade(200f / 255f, 0.3f);
 			t.DOScale(0.35f, 0.3f);
 			t.SetSiblingIndex(5);
 			return;
@@ -138,7 +138,7 @@ public class tournamentHolder : MonoBehaviour
 		if (t.localPosition.x == 150f)
 		{
 			t.DOLocalMoveX(0f, 0.3f);
-			t.GetComponent<Image>().DOFade(250f, 0.3f);
+			t.GetComponent<Image>().DOFade(250f / 255f, 0.3f);
 			// Sibling index 7 draws the centre button on top of the others.
 			t.SetSiblingIndex(7);
 			t.DOScale(0.5f, 0.3f);
@@ -153,7 +153,7 @@ public class tournamentHolder : MonoBehaviour
 		if (t.localPosition.x == -90f)
 		{
 			t.DOLocalMoveX(-150f, 0.3f);
-			t.GetComponent<Image>().DOFade(200f, 0.3f);
+			t.GetComponent<Image>().DOFade(200f / 255f, 0.3f);
 			t.DOScale(0.35f, 0.3f);
 			t.SetSiblingIndex(4);
 			return;
@@ -167,7 +167,7 @@ public class tournamentHolder : MonoBehaviour
 		if (t.localPosition.x == 150f)
 		{
 			t.DOLocalMoveX(90f, 0.3f);
-			t.GetComponent<Image>().DOFade(150f, 0.3f);
+			t.GetComponent<Image>().DOFade(150f / 255f, 0.3f);
 			t.DOScale(0.3f, 0.3f);
 			t.SetSiblingIndex(2);
 			return;
@@ -175,7 +175,7 @@ public class tournamentHolder : MonoBehaviour
 		if (t.localPosition.x == 0f)
 		{
 			t.DOLocalMoveX(150f, 0.3f);
-			t.GetComponent<Image>().DOFade(200f, 0.3f);
+			t.GetComponent<Image>().DOFade(200f / 255f, 0.3f);
 			t.DOScale(0.35f, 0.3f);
 			t.SetSiblingIndex(5);
 			return;
@@ -183,7 +183,7 @@ public class tournamentHolder : MonoBehaviour
 		if (t.localPosition.x == -150f)
 		{
 			t.DOLocalMoveX(0f, 0.3f);
-			t.GetComponent<Image>().DOFade(250f, 0.3f);
+			t.GetComponent<Image>().DOFade(250f / 255f, 0.3f);
 			t.DOScale(0.5f, 0.3f);
 			t.SetSiblingIndex(7);
 		}

@@ -102,6 +102,9 @@ public class RaceTests
         Play.Type("wait 0.1");
         Assert.Equal(player.initial_speed, player.speed);
         Assert.All(Enumerable.Range(0, 11), i => Assert.True(Play.Shown("Segment" + i)));
+        float progress = player.passedTime;
+        Play.Type("wait 1");
+        Assert.Equal(player.initial_speed * 0.8f, player.passedTime - progress, 4);
 
         Animator rider = Figure("PlayerKnight"), rival = Figure("Mark");
         bool left = false, right = false, trick = false, rivalLeft = false;
@@ -144,6 +147,9 @@ public class RaceTests
         Assert.True(player.counter < counter, "a finger held still must not pedal");
         Play.Type("release", "wait 9");
         Assert.Equal(90, (int)GameObject.Find("Wheel").transform.eulerAngles.z);
+        Play.Get<RotatePedal>("PedalController").speed = 200;
+        Play.Type(Finger(0), "release", "wait 4");
+        Assert.Equal(90, (int)GameObject.Find("Wheel").transform.eulerAngles.z);
 
         Play.Type("click TapControl");
         Assert.True(Play.Shown("Tap") && Play.Shown("TapSelected"));
@@ -159,7 +165,7 @@ public class RaceTests
         Play.Type("wait 1");
         Assert.Equal(12, TouchButtonlogic.speed);
         Play.Type("call SpeedButton SpeedButtonUp", "wait 2");
-        Assert.Equal(4, TouchButtonlogic.speed);
+        Assert.Equal(0, TouchButtonlogic.speed);
     }
 
     [Fact]
@@ -334,10 +340,10 @@ public class RaceTests
     public void R10_GesturesBecomeTapsDragsSwipesAndZooms()
     {
         Play.Race("Tournament");
-        int taps = 0;
+        int taps = 0, tapEvents = 0;
         EasyGesture.Gesture swipe = EasyGesture.Gesture.SWIPE_UP, zoom = EasyGesture.Gesture.SWIPE_UP;
         float pinch = 0;
-        EasyGesture.Tap onTap = count => taps = count;
+        EasyGesture.Tap onTap = count => { taps = count; tapEvents++; };
         EasyGesture.Swipe onSwipe = (gesture, distance) => swipe = gesture;
         EasyGesture.Zoom onZoom = (gesture, change, speed) => { zoom = gesture; pinch = change; };
         EasyGesture.onTap += onTap;
@@ -347,6 +353,9 @@ public class RaceTests
         {
             Play.Type("touch 100 100", "release", "touch 100 100", "release", "wait 0.5");
             Assert.Equal(2, taps);
+            Play.Type("touch 100 100", "wait 1.3", "release", "wait 0.5");
+            Assert.Equal(1, taps);
+            Assert.Equal(2, tapEvents);
 
             Transform target = GameObject.Find("DragTarget").transform;
             Vector3 start = target.position;
@@ -396,6 +405,10 @@ public class RaceTests
         trainer.counter = 2.5f;
         Engine.Frame();
         Assert.Equal(new[] { "Indicator2" }, Enumerable.Range(0, 5).Select(i => "Indicator" + i).Where(Play.Shown));
+        float counter = trainer.counter, timeGame = trainer.timeGame;
+        trainer.rotating = true;
+        Play.Until(() => !trainer.rotating, 0.1f);
+        Assert.True(trainer.counter > counter && trainer.timeGame > timeGame, "one pedal input drives both the counter and the step");
 
         Play.Open("Menu");
         Assert.True(Play.Shown("Fade"));

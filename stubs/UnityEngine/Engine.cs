@@ -78,6 +78,7 @@ namespace UnityEngine
             frame++;
             realTime += frameTime;
             float scaled = frameTime * Time.timeScale;
+            Time.smoothDeltaTime = scaled;
             RunStarts();
             fixedBehind += scaled;
             while (Time.timeScale > 0 && fixedBehind >= Time.fixedDeltaTime - 1e-6)
@@ -353,7 +354,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
+        /// <summary>The frame's time, even inside FixedUpdate (frames here are all alike, so nothing to smooth).</summary>
+        public static float smoothDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
