@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void M1_MainMenuShowsCoinsOpensPanelsAndKeepsSettings()
+    public void MainMenuShowsCoinsOpensPanelsAndKeepsSettings()
     {
         Play.Open("Menu", () => PlayerPrefs.SetInt("TotalCoins", 250));
         Assert.Equal("250", Play.Text("Coins"));
@@ -53,7 +53,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_RatePopupShowsOnEveryThirdOpeningAfterTheFirst()
+    public void RatePopupShowsOnEveryThirdOpeningAfterTheFirst()
     {
         Play.Open("Menu");
         for (int opening = 2; opening <= 4; opening++)
@@ -72,7 +72,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_BikeSelectionBrowsesTheFourBikes()
+    public void BikeSelectionBrowsesTheFourBikes()
     {
         Play.Open("Menu");
         Play.Type("click Play", "wait 1.1");
@@ -107,7 +107,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_BuyingABikeTakesItsPriceOnlyWhenConfirmed()
+    public void BuyingABikeTakesItsPriceOnlyWhenConfirmed()
     {
         Play.Open("Menu", () => PlayerPrefs.SetInt("TotalCoins", 1500));
         Play.Type("click Play", "wait 1.1", "click Next", "click Buy");
@@ -133,7 +133,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_QuickRaceStaysLockedUntilTheBritoonTournametIsWon()
+    public void QuickRaceStaysLockedUntilTheBritoonTournametIsWon()
     {
         Play.Open("Menu");
         Play.Type("click Play", "wait 1.1", "click Play", "wait 1.1");
@@ -164,7 +164,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_TournamentCarouselLockersAndRequirements()
+    public void TournamentCarouselLockersAndRequirements()
     {
         Play.Open("Menu", () => PlayerPrefs.SetInt("isBIKE2Purchased", 1));
         Play.Type("click Play", "wait 1.1", "click Play", "wait 1.1", "click Tournament");
@@ -202,7 +202,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M7_RoundChoiceTicksWonRoundsAndOpensTheNext()
+    public void RoundChoiceTicksWonRoundsAndOpensTheNext()
     {
         Play.Race("Tournament", 1);
         Play.TapUntil("RoundWinPanel");
@@ -228,7 +228,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M8_LoadingScreenLoadsTheRaceAfterTwoSeconds()
+    public void LoadingScreenLoadsTheRaceAfterTwoSeconds()
     {
         Play.Open("Menu");
         Play.Type("click Play", "wait 1.1", "click Play", "wait 1.1", "click Tournament", "click Tournament0", "click FirstRound");

@@ -16,7 +16,7 @@ public class RaceTests
     static string RoundLabel() { return GameObject.Find("Round").GetComponentInChildren<Text>().text; }
 
     [Fact]
-    public void R1_SetUpFollowsModeTournamentRoundAndBike()
+    public void SetUpFollowsModeTournamentRoundAndBike()
     {
         int[][] lineUps = { new[] { 0, 1, 2, 3 }, new[] { 0, 2, 3 }, new[] { 2, 3 }, new[] { 3 } };
         string[] rounds = { "First Round", "Quarter Final", "Semi Final", "Final" };
@@ -58,7 +58,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R2_CountdownHoldsTheRidersUntilGo()
+    public void CountdownHoldsTheRidersUntilGo()
     {
         Play.Race("Tournament");
         Assert.DoesNotContain("countdownClip", Play.Type("wait 0.9"));
@@ -83,7 +83,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R3_TappingBuildsTheCounterThatDrivesTheRider()
+    public void TappingBuildsTheCounterThatDrivesTheRider()
     {
         Play.Race("Tournament");
         Assert.Contains("cannot be pressed", Play.Type("wait 3", "click Tap"));
@@ -131,7 +131,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R4_PedalWheelControlSwitchAndHeldSpeedButton()
+    public void PedalWheelControlSwitchAndHeldSpeedButton()
     {
         Play.Race("Tournament", saved: () => PlayerPrefs.SetInt("pedlecontrol", 1));
         Play.Type("wait 4.2");
@@ -169,7 +169,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R5_BoostAndFirstRaceInstructions()
+    public void BoostAndFirstRaceInstructions()
     {
         Play.Race("Tournament", saved: () =>
         {
@@ -212,7 +212,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R6_RivalsKeepUpWithThePlayerAndBoost()
+    public void RivalsKeepUpWithThePlayerAndBoost()
     {
         Play.Race("QuickRace");
         Assert.Equal(Rivals, Enumerable.Range(1, 4).Select(i => GameObject.Find("Tag" + i).GetComponentInChildren<Text>().text));
@@ -233,7 +233,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R7_TournamentRoundCupAndLoss()
+    public void TournamentRoundCupAndLoss()
     {
         Play.Race("Tournament", 0, 0);
         Play.Type("wait 3.6");
@@ -266,7 +266,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R8_QuickRaceEliminations()
+    public void QuickRaceEliminations()
     {
         Play.Race("QuickRace");
         Play.Type("wait 3.6");
@@ -306,7 +306,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R9_PauseResumeRestartNextAndMenu()
+    public void PauseResumeRestartNextAndMenu()
     {
         Play.Race("Tournament");
         Play.Type("wait 5", "click Pause");
@@ -337,7 +337,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R10_GesturesBecomeTapsDragsSwipesAndZooms()
+    public void GesturesBecomeTapsDragsSwipesAndZooms()
     {
         Play.Race("Tournament");
         int taps = 0, tapEvents = 0;
@@ -387,7 +387,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void R11_SkeletonTrainingRiderKnockoutAndFade()
+    public void SkeletonTrainingRiderKnockoutAndFade()
     {
         Play.Race("Tournament", saved: () => Knockout_Cycle.Counter = 3);
         Assert.Equal(0, Knockout_Cycle.Counter);
