@@ -11,7 +11,7 @@ public class TiltAnimationScript : MonoBehaviour
 
 	private void Start()
 	{
-		firstChild = base.transform.GetChild(0);
+		firstChild = transform.GetChild(0);
 		animator = firstChild.GetComponent<Animator>();
 	}
 
@@ -20,7 +20,7 @@ public class TiltAnimationScript : MonoBehaviour
 		// int Random.Range excludes the maximum, so rand is 0 to 3. It is redrawn on every trigger
 		// but only used by "Acrobe" zones.
 		rand = Random.Range(0, 4);
-		if (!(firstChild != null))
+		if (firstChild == null)
 		{
 			return;
 		}
@@ -30,8 +30,8 @@ public class TiltAnimationScript : MonoBehaviour
 		{
 			if (other.GetComponent<Collider>().name.Contains("on"))
 			{
-				animator.SetBool("RideLoop_Medium_01", value: false);
-				animator.SetBool("LeftBend_02", value: true);
+				animator.SetBool("RideLoop_Medium_01", false);
+				animator.SetBool("LeftBend_02", true);
 			}
 			else
 			{
@@ -42,8 +42,8 @@ public class TiltAnimationScript : MonoBehaviour
 		{
 			if (other.GetComponent<Collider>().name.Contains("on"))
 			{
-				animator.SetBool("RideLoop_Medium_01", value: false);
-				animator.SetBool("RightBend_02", value: true);
+				animator.SetBool("RideLoop_Medium_01", false);
+				animator.SetBool("RightBend_02", true);
 			}
 			else
 			{
@@ -56,22 +56,22 @@ public class TiltAnimationScript : MonoBehaviour
 		{
 			return;
 		}
-		animator.SetBool("RideLoop_Medium_01", value: false);
+		animator.SetBool("RideLoop_Medium_01", false);
 		if (rand == 0)
 		{
-			animator.SetBool("Acrobat_02", value: true);
+			animator.SetBool("Acrobat_02", true);
 		}
 		if (rand == 1)
 		{
-			animator.SetBool("Acrobat_03", value: true);
+			animator.SetBool("Acrobat_03", true);
 		}
 		if (rand == 2)
 		{
-			animator.SetBool("Disappointment_01", value: true);
+			animator.SetBool("Disappointment_01", true);
 		}
 		if (rand == 3)
 		{
-			animator.SetBool("RideLoop_Medium_01", value: true);
+			animator.SetBool("RideLoop_Medium_01", true);
 		}
 		// After 1.5 s DisableAnim clears every stunt and bend flag and turns the ride loop back
 		// on, including for rand 3.
@@ -80,12 +80,12 @@ public class TiltAnimationScript : MonoBehaviour
 
 	private void DisableAnim()
 	{
-		animator.SetBool("Acrobat_02", value: false);
-		animator.SetBool("Acrobat_03", value: false);
-		animator.SetBool("Disappointment_01", value: false);
-		animator.SetBool("LeftBend_02", value: false);
-		animator.SetBool("RightBend_02", value: false);
-		animator.SetBool("RideLoop_Medium_01", value: true);
+		animator.SetBool("Acrobat_02", false);
+		animator.SetBool("Acrobat_03", false);
+		animator.SetBool("Disappointment_01", false);
+		animator.SetBool("LeftBend_02", false);
+		animator.SetBool("RightBend_02", false);
+		animator.SetBool("RideLoop_Medium_01", true);
 	}
 
 	/// <summary>
@@ -94,18 +94,18 @@ public class TiltAnimationScript : MonoBehaviour
 	/// </summary>
 	public void gameover()
 	{
-		animator.SetBool("LeftBend_02", value: false);
-		animator.SetBool("RightBend_02", value: false);
-		animator.SetBool("RideLoop_Medium_01", value: false);
-		animator.SetBool("gameover", value: true);
-		base.transform.GetComponent<AIAnimator>().gameover = true;
-		base.transform.GetComponent<AIAnimator>().speed = 0f;
+		animator.SetBool("LeftBend_02", false);
+		animator.SetBool("RightBend_02", false);
+		animator.SetBool("RideLoop_Medium_01", false);
+		animator.SetBool("gameover", true);
+		transform.GetComponent<AIAnimator>().gameover = true;
+		transform.GetComponent<AIAnimator>().speed = 0f;
 	}
 
 	public void boost()
 	{
-		animator.SetBool("RideLoop_Medium_01", value: false);
-		animator.SetBool("Acrobat_02", value: true);
+		animator.SetBool("RideLoop_Medium_01", false);
+		animator.SetBool("Acrobat_02", true);
 		Invoke("DisableAnim", 1.5f);
 	}
 }

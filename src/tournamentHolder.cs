@@ -56,15 +56,14 @@ public class tournamentHolder : MonoBehaviour
 		// Escape is ignored while the round panel is showing.
 		if (Input.GetKeyUp(KeyCode.Escape) && !roundPanel.activeInHierarchy)
 		{
-			RequirementPanel.SetActive(value: false);
-			base.gameObject.SetActive(value: false);
+			RequirementPanel.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
 	public void next()
 	{
-		Transform[] array = tournamentButtons;
-		foreach (Transform t in array)
+		foreach (Transform t in tournamentButtons)
 		{
 			nextPanel(t);
 		}
@@ -72,8 +71,7 @@ public class tournamentHolder : MonoBehaviour
 
 	public void prev()
 	{
-		Transform[] array = tournamentButtons;
-		foreach (Transform t in array)
+		foreach (Transform t in tournamentButtons)
 		{
 			prevPanel(t);
 		}
@@ -87,13 +85,13 @@ public class tournamentHolder : MonoBehaviour
 			// Locker i reads key isBIKE(i+1)Purchased; for example i = 0 reads isBIKE1Purchased.
 			if (PlayerPrefs.GetInt("isBIKE" + (i + 1) + "Purchased") == 1)
 			{
-				tournamentLocker[i].SetActive(value: false);
-				tournamentNormalText[i].SetActive(value: true);
+				tournamentLocker[i].SetActive(false);
+				tournamentNormalText[i].SetActive(true);
 			}
 			else
 			{
-				tournamentLocker[i].SetActive(value: true);
-				tournamentNormalText[i].SetActive(value: false);
+				tournamentLocker[i].SetActive(true);
+				tournamentNormalText[i].SetActive(false);
 			}
 		}
 	}
@@ -201,12 +199,12 @@ public class tournamentHolder : MonoBehaviour
 			if (PlayerPrefs.GetInt("isBIKE" + 1 + "Purchased") == 1)
 			{
 				PlayerPrefs.SetInt("tournament", tournamentNUmber);
-				roundPanel.SetActive(value: true);
+				roundPanel.SetActive(true);
 			}
 			else
 			{
 				PlayerPrefs.SetInt("selectedcycle", 1);
-				RequirementPanel.SetActive(value: true);
+				RequirementPanel.SetActive(true);
 			}
 		}
 		else if (tournamentNUmber == 3)
@@ -214,12 +212,12 @@ public class tournamentHolder : MonoBehaviour
 			if (PlayerPrefs.GetInt("isBIKE" + 2 + "Purchased") == 1)
 			{
 				PlayerPrefs.SetInt("tournament", tournamentNUmber);
-				roundPanel.SetActive(value: true);
+				roundPanel.SetActive(true);
 			}
 			else
 			{
 				PlayerPrefs.SetInt("selectedcycle", 2);
-				RequirementPanel.SetActive(value: true);
+				RequirementPanel.SetActive(true);
 			}
 		}
 		else if (tournamentNUmber == 4)
@@ -227,33 +225,33 @@ public class tournamentHolder : MonoBehaviour
 			if (PlayerPrefs.GetInt("isBIKE" + 3 + "Purchased") == 1)
 			{
 				PlayerPrefs.SetInt("tournament", tournamentNUmber);
-				roundPanel.SetActive(value: true);
+				roundPanel.SetActive(true);
 			}
 			else
 			{
 				PlayerPrefs.SetInt("selectedcycle", 3);
-				RequirementPanel.SetActive(value: true);
+				RequirementPanel.SetActive(true);
 			}
 		}
 		else if (tournamentNUmber == 0)
 		{
 			PlayerPrefs.SetInt("tournament", tournamentNUmber);
-			roundPanel.SetActive(value: true);
+			roundPanel.SetActive(true);
 		}
 		else if (tournamentNUmber == 1)
 		{
 			PlayerPrefs.SetInt("tournament", tournamentNUmber);
-			roundPanel.SetActive(value: true);
+			roundPanel.SetActive(true);
 		}
 	}
 
 	public void gotoStore()
 	{
-		modeSelectPanel.SetActive(value: false);
-		cycles.SetActive(value: true);
-		storePanel.SetActive(value: true);
-		RequirementPanel.SetActive(value: false);
-		base.gameObject.SetActive(value: false);
+		modeSelectPanel.SetActive(false);
+		cycles.SetActive(true);
+		storePanel.SetActive(true);
+		RequirementPanel.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	/// <summary>
@@ -262,11 +260,11 @@ public class tournamentHolder : MonoBehaviour
 	public void UnlockTournament(int cycleNumber)
 	{
 		PlayerPrefs.SetInt("selectedcycle", cycleNumber);
-		modeSelectPanel.SetActive(value: false);
-		cycles.SetActive(value: true);
-		storePanel.SetActive(value: true);
-		RequirementPanel.SetActive(value: false);
-		base.gameObject.SetActive(value: false);
+		modeSelectPanel.SetActive(false);
+		cycles.SetActive(true);
+		storePanel.SetActive(true);
+		RequirementPanel.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void resetPos()
