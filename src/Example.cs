@@ -22,7 +22,7 @@ public class Example : MonoBehaviour
 	void Start ()
 	{
 
-		player = (PlayerAnimator)transform.GetComponent (typeof(PlayerAnimator));
+		player = transform.GetComponent<PlayerAnimator> ();
 
 
 	}

@@ -93,12 +93,10 @@ public class MainMenu_Script : MonoBehaviour
                 Invoke("PlayButton", 1.0f);
                 break;
             case "Rate": /* Method For Rate fb,More  link */
-                string Rate = "https://store.example/apps/details?id=com.example.racegame";
-                Application.OpenURL(Rate);
+                Application.OpenURL("https://store.example/apps/details?id=com.example.racegame");
                 break;
             case "More": /* Method For more */
-                string More = "https://store.example/apps/developer?id=Example+Studio";
-			    Application.OpenURL(More);
+			    Application.OpenURL("https://store.example/apps/developer?id=Example+Studio");
                 break;
         }
 

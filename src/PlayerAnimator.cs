@@ -159,7 +159,7 @@ public class PlayerAnimator : MonoBehaviour
 
         // Progress along the spline is passedTime in the 0 to 1 range; at speed 0.05 and a 0.02 s
         // step it advances by 0.0008 per step.
-        passedTime += Time.deltaTime * ((speed * 0.8f));
+        passedTime += Time.deltaTime * (speed * 0.8f);
 
         // The three audience cues fire once each, at 21%, 38.1% and 62.1% of the track; the flags
         // make sure a single step sets only the next unset one.
@@ -387,9 +387,8 @@ public class PlayerAnimator : MonoBehaviour
             // counter 11 giving initial_speed. With initial_speed 1, counter 5.5 gives 0.5.
             if (speed <= initial_speed)
             {
-                float value = Mathf.Lerp(0f, initial_speed,
+                speed = Mathf.Lerp(0f, initial_speed,
                             Mathf.InverseLerp(0f, 11f, counter));
-                speed = value;
             }
 
             else

@@ -115,7 +115,7 @@ public class Start_timer : MonoBehaviour
         // Inside FixedUpdate, Time.deltaTime returns the fixed step, so the countdown advances in
         // fixed-rate steps.
         timeRemaining -= Time.deltaTime;
-        timeint = ((int)timeRemaining);
+        timeint = (int)timeRemaining;
     }
 
     void off_time()

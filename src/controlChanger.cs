@@ -14,7 +14,7 @@ public class controlChanger : MonoBehaviour
     void Start()
     {
        // A missing key reads as 0, so tap control is the default.
-       pedleControl =  PlayerPrefs.GetInt("pedlecontrol", 0) == 1 ? true : false;
+       pedleControl =  PlayerPrefs.GetInt("pedlecontrol", 0) == 1;
        if(pedleControl)
        {
            pedleScript.enabled = true;
