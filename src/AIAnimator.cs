@@ -75,28 +75,28 @@ public class AIAnimator : MonoBehaviour {
 		}
 	}
 	public void eliminated(){
-		Vector3 p = new Vector3 (0, 0, 0);
-		bool t = false;
-		bool n = false;
+		Vector3 lastSlot = new Vector3 (0, 0, 0);
+		bool foundSelf = false;
+		bool shifted = false;
 		// Siblings 1 to 4 after this image that are not black move up 25 units, and this image
 		// takes the slot of the last one.
 		for (int i = 1; i < 5; i++) {
-			if (t == true) {
+			if (foundSelf == true) {
 				if (playerImage.transform.parent.GetChild (i).GetComponent<Image> ().color != Color.black) {
-					n = true;
+					shifted = true;
 					Debug.Log ("in if elimination");
-					p = playerImage.transform.parent.GetChild (i).localPosition;
+					lastSlot = playerImage.transform.parent.GetChild (i).localPosition;
 					playerImage.transform.parent.GetChild (i).DOLocalMoveY (playerImage.transform.parent.GetChild (i).localPosition.y +25, 0.2f);
 				}
 			}
 			if(playerImage.transform.name == playerImage.transform.parent.GetChild(i).name)
 			{
 				Debug.Log ("image is matched");
-				t = true;
+				foundSelf = true;
 			}
 		}
-		if (n) {
-			playerImage.transform.DOLocalMove (p, 0.2f);
+		if (shifted) {
+			playerImage.transform.DOLocalMove (lastSlot, 0.2f);
 		}
 		playerImage.color = Color.black;
 	}

@@ -314,17 +314,17 @@ public class PlayerSelection_Script : MonoBehaviour
         }
     }
     /// <summary>
-    /// Eases slider s towards b with a growing Lerp factor, 0.08 more every 20 ms, so it reaches b
-    /// within about 13 steps.
+    /// Eases the slider towards target with a growing Lerp factor, 0.08 more every 20 ms, so it
+    /// reaches target within about 13 steps.
     /// </summary>
-    public IEnumerator interpolateSliderValue(Slider s, float b)
+    public IEnumerator interpolateSliderValue(Slider slider, float target)
     {
         float t = 0f;
       
         while (t < 1.0f)
         {
 
-            s.value = Mathf.Lerp(s.value, b, t);
+            slider.value = Mathf.Lerp(slider.value, target, t);
             t += 0.08f	;
 
 

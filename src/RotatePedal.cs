@@ -56,10 +56,10 @@ public class RotatePedal : MonoBehaviour {
                 hand.position = Input.GetTouch(0).position;
                 //this piece of code rotates the wheel in the direction of the hand position and doesnt let it rotate in opposite direction or backwards
                 dir = hand.position;
-                float myangle = dir.x - Wheel.transform.position.x;
-                float oppsite = dir.y - Wheel.transform.position.y;
+                float adjacent = dir.x - Wheel.transform.position.x;
+                float opposite = dir.y - Wheel.transform.position.y;
 
-                float angle = Mathf.Atan2(oppsite, myangle) * Mathf.Rad2Deg;
+                float angle = Mathf.Atan2(opposite, adjacent) * Mathf.Rad2Deg;
                 // Accepts the new angle only when it does not exceed the previous one, so the
                 // wheel moves clockwise only; the second clause lets it cross from just under 15
                 // degrees to above 345.
