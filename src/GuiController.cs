@@ -372,8 +372,7 @@ public class GuiController : MonoBehaviour
         FindObjectOfType<PlayerAnimator>().speedBoost = false;
     }
     /// <summary>
-    /// The branches are not exclusive. A "Restart" or "Menu" press may match several panel checks
-    /// and run the restore-and-load steps more than once in a single call.
+    /// Restart and Menu run once a press, in the block of the panel that is showing.
     /// </summary>
     public void BtnController(string btnName)
     {

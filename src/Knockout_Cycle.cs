@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The class name doesn't match the file name. Unity needs the two to match before this can be
-/// attached as a component.
-/// </summary>
 public class Knockout_Cycle : MonoBehaviour
 {
     public static int Counter;
